@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using GrapeCity.ActiveReports;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using WelvolorTextBox;
 
 namespace H2242KG
 {

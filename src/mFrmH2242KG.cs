@@ -10,6 +10,30 @@ namespace H2242KG
 {
     public partial class mFrmH2242KG : System.Windows.Forms.Form
     {
+        public mFrmH2242KG()
+        {
+            this.Text = "H2242KG";
+            this.Load += new EventHandler(mFrmH2242KG_Load);
+        }
+
+        // 起動時：名称を読み、プリント範囲画面をこの画面の中に表示してキーを受ける
+        private void mFrmH2242KG_Load(object sender, EventArgs e)
+        {
+            if (ModH2242KG_Main.gdtbsname.Columns.Count == 0) {
+                subMF_Index_Get_SName();
+            }
+            ModH2242KG_Main.gFrm集計明細 = new Frm集計明細.mFrm集計明細();
+            Frmプリント範囲.mFrmプリント範囲 Frm = new Frmプリント範囲.mFrmプリント範囲();
+            ModH2242KG_Main.gFrmプリント範囲 = Frm;
+            Frm.glngIni担当者 = ModH2242KG_Main.glngIni担当者;
+            Frm.TopLevel = false;
+            Frm.FormBorderStyle = FormBorderStyle.None;
+            this.ClientSize = Frm.Size;
+            this.Controls.Add(Frm);
+            Frm.Out += gFrmプリント範囲_Out;
+            Frm.Show();
+        }
+
         // DataTableへの書込み（メイン集計）
         private void subMain_Insert(int intType)
         {
@@ -412,8 +436,9 @@ namespace H2242KG
                 return false;
             }
             else {
-                // These flags are set only to 1 here and never cleared. A value set in an earlier
-                // run stays when neither box is checked now.
+                // Both flags are cleared first, so a box unchecked since the last run no longer counts.
+                ModH2242KG_Main.gintChkFlag1 = 0;
+                ModH2242KG_Main.gintChkFlag2 = 0;
                 if (Frm.chk1_1.Checked) { ModH2242KG_Main.gintChkFlag1 = 1; }
                 else if (Frm.chk1_2.Checked) { ModH2242KG_Main.gintChkFlag2 = 1; }
 
@@ -622,6 +647,24 @@ namespace H2242KG
             }
 
             lFrm = null;
+        }
+
+        // データ取得
+        private bool Fncデータ取得実行()
+        {
+            throw new NotImplementedException();
+        }
+
+        // ＣＳＶ書出処理
+        private void subＣＳＶ書出処理()
+        {
+            throw new NotImplementedException();
+        }
+
+        // ＰＤＦファイル出力
+        private int subPDFFile_Out()
+        {
+            throw new NotImplementedException();
         }
     }
 }
