@@ -87,5 +87,15 @@ namespace H2242KG
             DataRow row = gdtbsname.Rows.Find(new object[] { intMain, (long)intSub });
             return row == null ? "" : Conversions.ToString(row["NM"]);
         }
+
+        // 客数（当年・前年）：gdtbkyaku のそのキーの行、サブ２の空欄は "zzzzzzzzzz"
+        public static decimal[] gFnc客数_Get(object objTenpo, object objMaker, object objHinban, object objKisetu, object objSUB1, object objSUB2)
+        {
+            if (Conversions.ToString(objSUB2) == "") {
+                objSUB2 = "zzzzzzzzzz";
+            }
+            DataRow row = gdtbkyaku.Rows.Find(new object[] { objTenpo, objMaker, objHinban, objKisetu, objSUB1, objSUB2 });
+            return row == null ? new decimal[2] : new decimal[] { Conversions.ToDecimal(row["D_KYAKU"]), Conversions.ToDecimal(row["ZD_KYAKU"]) };
+        }
     }
 }

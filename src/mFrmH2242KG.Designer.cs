@@ -11,10 +11,9 @@ namespace H2242KG
 	public partial class mFrmH2242KG : Form
 	{
 
-		private void subdtbDataTable_To_dtbKyaku(int int期間, int intType, DataRow dROW)
+		// キー項目セット（客数・売上で共通）
+		private void subItemKey_Set(int intType, DataRow dROW)
 		{
-			object[] KeyValues = new object[1];
-			object[] strKey = new object[6];
 			switch (intType)
 			{
 				case 1:
@@ -213,7 +212,13 @@ namespace H2242KG
 						break;
 					}
 			}
+		}
 
+		private void subdtbDataTable_To_dtbKyaku(int int期間, int intType, DataRow dROW)
+		{
+			object[] KeyValues = new object[1];
+			object[] strKey = new object[6];
+			this.subItemKey_Set(intType, dROW);
 			ModH2242KG_Main.gItemData.decKyaku = Conversions.ToDecimal(dROW["KYAKU_KSUU"]);
 			if (ModH2242KG_Main.gblnItemTenpo)
 			{

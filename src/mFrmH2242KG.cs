@@ -1,6 +1,11 @@
 #pragma warning disable CA1303
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 
 using GrapeCity.ActiveReports;
@@ -649,16 +654,167 @@ namespace H2242KG
             lFrm = null;
         }
 
-        // データ取得
+        // データ取得（当年と前年同期の売上・客数、出力件数）
         private bool Fncデータ取得実行()
         {
-            throw new NotImplementedException();
+            Frmプリント範囲.mFrmプリント範囲 Frm = ModH2242KG_Main.gFrmプリント範囲;
+            Frm集計明細.mFrm集計明細 lFrm = ModH2242KG_Main.gFrm集計明細;
+            ModH2242KG_Main.gblnItemTenpo = ModH2242KG_Main.gintChkFlag1 == 1;
+            ModH2242KG_Main.gblnAllTenpo = ModH2242KG_Main.gintChkFlag2 == 1;
+            // Each *_Set adds the columns, so every pass starts from new tables.
+            ModH2242KG_Main.gdtbMain = new DataTable();
+            subMainDataTable_Set();
+            ModH2242KG_Main.gdtbkyaku = new DataTable();
+            subKyakuDataTable_Set();
+            ModH2242KG_Main.gdtbTenpo = new DataTable();
+            subTenpoTotalDataTable_Set();
+
+            DateTime datFrom = DateTime.ParseExact(Frm.txtFrom.Text, "yyyy/MM/dd", CultureInfo.InvariantCulture);
+            DateTime datTo = DateTime.ParseExact(Frm.txtTo.Text, "yyyy/MM/dd", CultureInfo.InvariantCulture);
+            lFrm.gdatFrom = datFrom;
+            lFrm.gdatTo = datTo;
+            sub売上取得_Main(1);
+            sub客数取得_Main(1);
+            // 前年同期
+            lFrm.gdatFrom = datFrom.AddYears(-1);
+            lFrm.gdatTo = datTo.AddYears(-1);
+            sub売上取得_Main(2);
+            sub客数取得_Main(2);
+            lFrm = null;
+
+            sub出力件数_Set();
+            if (ModH2242KG_Main.gdtbMain.Rows.Count == 0) {
+                subMsg_Disp(10);
+                return false;
+            }
+            return true;
+        }
+
+        // 売上データ取得（１：当年 ２：前年）
+        private void sub売上取得_Main(int intType)
+        {
+            Frm集計明細.mFrm集計明細 lFrm = ModH2242KG_Main.gFrm集計明細;
+
+            lFrm.sub取得_new();
+            lFrm.sub明細_new();
+            lFrm.gPara取得[(int)Frm集計明細.mFrm集計明細.Para取得index.RECEPT_A_H].blnGetFlag = true;
+            lFrm.gPara明細[(int)Frm集計明細.mFrm集計明細.Para明細index.RECEPT_1_A].blnGetFlag = true;
+            lFrm.sub基本Group_new();
+            lFrm.subGroup_new();
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.TENPO].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.TENPO_Group;
+            lFrm.gPara基本[ModH2242KG_Main.gint_基本8Maker].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.HINBAN_Group;
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_KUBUN].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_KUBUN_Group_KYAKU;
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATE].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATECNG].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATE2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group2_KYAKU;
+            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATECNG2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group2_KYAKU;
+            lFrm.gudtOutTable_1.Clear();
+            _ = lFrm.ShowDialog();
+
+            foreach (DataRow dROW in lFrm.gudtOutTable_1.Rows) {
+                // サブ１・サブ２は客数と同じ（カラー・サイズの一方だけならサブ２は空欄）
+                if (ModH2242KG_Main.gintRbnFlag1 >= 3) {
+                    subItemKey_Set((int)mFrm_PrintRng.客数_2, dROW);
+                }
+                else {
+                    subItemKey_Set((int)mFrm_PrintRng.客数_1, dROW);
+                    ModH2242KG_Main.gItemData.strSUB2 = "";
+                }
+                ModH2242KG_Main.gItemData.strKisetuNm = ModH2242KG_Main.gFncSNAME_Nm_Get(5, ModH2242KG_Main.gItemData.intKisetu);
+                ModH2242KG_Main.gItemData.intCOLOR = Conversions.ToInteger(dROW["GCOLOR"]);
+                ModH2242KG_Main.gItemData.strCOLORNM = Conversions.ToString(dROW["GCOLORNM"]);
+                ModH2242KG_Main.gItemData.intSIZE = Conversions.ToInteger(dROW["GSIZE"]);
+                ModH2242KG_Main.gItemData.strSIZENM = Conversions.ToString(dROW["GSIZENM"]);
+                ModH2242KG_Main.gItemData.decKosu = Conversions.ToDecimal(dROW["KOSU"]);
+                ModH2242KG_Main.gItemData.decUrkei = Conversions.ToDecimal(dROW["URKEI"]);
+                ModH2242KG_Main.gItemData.decNebiki = Conversions.ToDecimal(dROW["NEBIKI"]);
+                ModH2242KG_Main.gItemData.decArari = Conversions.ToDecimal(dROW["ARARI"]);
+                ModH2242KG_Main.gItemData.decMinUkin = Conversions.ToDecimal(dROW["UKIN"]);
+                ModH2242KG_Main.gItemData.decMinUkins = Conversions.ToDecimal(dROW["UKINS"]);
+                if (ModH2242KG_Main.gblnItemTenpo) {
+                    subMain_Set(intType);
+                }
+                if (ModH2242KG_Main.gblnAllTenpo) {
+                    ModH2242KG_Main.gItemData.intTenpo = 99999;
+                    subMain_Set(intType);
+                }
+            }
+            lFrm = null;
+        }
+
+        // gItemData をメイン集計（当年は店別集計も）へ
+        private void subMain_Set(int intType)
+        {
+            object[] strKey = { ModH2242KG_Main.gItemData.intTenpo, ModH2242KG_Main.gItemData.intMaker, ModH2242KG_Main.gItemData.strHinban,
+                                ModH2242KG_Main.gItemData.intKisetu, ModH2242KG_Main.gItemData.strSUB1, ModH2242KG_Main.gItemData.strSUB2 };
+            DataRow rowFind = ModH2242KG_Main.gdtbMain.Rows.Find(strKey);
+            if (rowFind == null) {
+                subMain_Insert(intType);
+            }
+            else {
+                subMain_Update(intType, rowFind);
+            }
+            if (intType == 1) {
+                rowFind = ModH2242KG_Main.gdtbTenpo.Rows.Find(ModH2242KG_Main.gItemData.intTenpo);
+                if (rowFind == null) {
+                    subTenpoTotal_Insert();
+                }
+                else {
+                    subTenpoTotal_Update(rowFind);
+                }
+            }
+        }
+
+        // 出力件数：店ごとに売上上位の品番（店舗＋メーカー＋品番）だけ残す
+        private void sub出力件数_Set()
+        {
+            int[] intCount = { 10, 20, 30, 50, 100 };
+            if (ModH2242KG_Main.gintRbn2_Type < 1 || ModH2242KG_Main.gintRbn2_Type > intCount.Length) {
+                return;     // 全件
+            }
+            Func<DataRow, string> fncItem = row => row["TENPO"] + "\t" + row["MAKER"] + "\t" + row["HINBAN"];
+            List<string> lstKeep = ModH2242KG_Main.gdtbMain.Rows.Cast<DataRow>()
+                .GroupBy(fncItem)
+                .Select(g => new { strItem = g.Key, objTenpo = g.First()["TENPO"], decUrkei = g.Sum(row => Conversions.ToDecimal(row["D_URKEI"])) })
+                .GroupBy(x => x.objTenpo)
+                .SelectMany(g => g.OrderByDescending(x => x.decUrkei).Take(intCount[ModH2242KG_Main.gintRbn2_Type - 1]))
+                .Select(x => x.strItem).ToList();
+            foreach (DataRow row in ModH2242KG_Main.gdtbMain.Select()) {
+                if (!lstKeep.Contains(fncItem(row))) {
+                    row.Delete();
+                }
+            }
+            ModH2242KG_Main.gdtbMain.AcceptChanges();
         }
 
         // ＣＳＶ書出処理
         private void subＣＳＶ書出処理()
         {
-            throw new NotImplementedException();
+            StringBuilder sb = new StringBuilder("店舗,店舗名,メーカー,メーカー名,品番,季節,季節名,サブ１,サブ２,数量,売上金額,値引,粗利,客数,"
+                + "前年数量,前年売上金額,前年粗利,前年客数,最少売価,最少売価２\r\n");
+            foreach (DataRow row in ModH2242KG_Main.gdtbMain.Select("", "TENPO, MAKER, HINBAN, KISETU, SUB1, SUB2")) {
+                decimal[] decKyaku = ModH2242KG_Main.gFnc客数_Get(row["TENPO"], row["MAKER"], row["HINBAN"], row["KISETU"], row["SUB1"], row["SUB2"]);
+                object[] objItems = { row["TENPO"], ModH2242KG_Main.gFncSNAME_Nm_Get(1, Conversions.ToInteger(row["TENPO"])),
+                    row["MAKER"], ModH2242KG_Main.gFncSNAME_Nm_Get(2, Conversions.ToInteger(row["MAKER"])),
+                    row["HINBAN"], row["KISETU"], row["KISETUNM"], row["SUB1"], row["SUB2"],
+                    row["D_KOSU"], row["D_URKEI"], row["D_NEBIKI"], row["D_SORI"], decKyaku[0],
+                    row["ZD_KOSU"], row["ZD_URKEI"], row["ZD_SORI"], decKyaku[1], row["MIN_UKIN"], row["MIN_UKINS"] };
+                sb.Append(string.Join(",", objItems.Select(obj => Convert.ToString(obj, CultureInfo.InvariantCulture)))).Append("\r\n");
+            }
+            File.WriteAllText(Path.Combine(ModH2242KG_Main.gstrIni出力先, "H2242KG.csv"), sb.ToString(), Encoding.UTF8);
+            subMsg_Disp(29);
+        }
+
+        // メッセージ行に表示
+        private void subMsg_Disp(int intNo)
+        {
+            Frmプリント範囲.mFrmプリント範囲 Frm = ModH2242KG_Main.gFrmプリント範囲;
+            clsCommDB.mclsCommDB lclscommdb = ModH2242KG_Main.gobjCommDB;
+            if (lclscommdb.FncGET_MSG(intNo, intNo)) {
+                Frm.CntFP.mcntFPstrMsg = lclscommdb.mstrMsg_1;
+            }
+            lclscommdb = null;
+            Frm.CntFP.cntsubFP_Disp(5);
         }
 
         // ＰＤＦファイル出力

@@ -77,6 +77,13 @@ namespace H2242KG.Tests
 
         protected static void Click(Control ctl, string strName) => ((Button)ctl.Controls.Find(strName, true)[0]).PerformClick();
 
+        // Writes RECEPT.csv with these lines (TENPO,DENPYODATE,DENPYONO,MAKER,HINBAN,KISETU,COLOR,COLORNM,SIZE,SIZENM,
+        // KOSU,URKEI,NEBIKI,ARARI,UKIN,UKINS).
+        protected void Recept(params string[] strLines)
+        {
+            File.WriteAllLines(Path.Combine(mstrDir, "RECEPT.csv"), new[] { "TENPO,DENPYODATE,DENPYONO,MAKER,HINBAN,KISETU,COLOR,COLORNM,SIZE,SIZENM,KOSU,URKEI,NEBIKI,ARARI,UKIN,UKINS" }.Concat(strLines));
+        }
+
         protected static void Period(string strFrom, string strTo)
         {
             Frm.txtFrom.Text = strFrom;
