@@ -820,7 +820,16 @@ namespace H2242KG
         // ＰＤＦファイル出力
         private int subPDFFile_Out()
         {
-            throw new NotImplementedException();
+            RptH2242KG_Out rpt = new RptH2242KG_Out();
+            rpt.Run();
+            try {
+                new GrapeCity.ActiveReports.Export.Pdf.Section.PdfExport().Export(rpt.Document, Path.Combine(ModH2242KG_Main.gstrIni出力先, "H2242KG.pdf"));
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
+                subMsg_Disp(31);
+                return -1;
+            }
+            return 0;
         }
     }
 }

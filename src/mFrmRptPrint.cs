@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using GrapeCity.ActiveReports.Viewer.Win;
 
 namespace H2242KG
 {
@@ -9,12 +11,24 @@ namespace H2242KG
         public mFrmRptPrint()
         {
             this.Text = "H2242KG 印刷";
+            this.ClientSize = new Size(1000, 600);
             this.Load += new EventHandler(mFrmRptPrint_Load);
         }
 
         private void mFrmRptPrint_Load(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            RptH2242KG_Out rpt = new RptH2242KG_Out();
+            rpt.Run();
+            if (ModH2242KG_Main.gintPrintType == 2) {
+                _ = rpt.Document.Print(false, false);
+                this.Close();
+            }
+            else {
+                Viewer viewer = new Viewer();
+                viewer.Dock = DockStyle.Fill;
+                viewer.Document = rpt.Document;
+                this.Controls.Add(viewer);
+            }
         }
     }
 }

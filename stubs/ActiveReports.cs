@@ -130,10 +130,16 @@ namespace GrapeCity.ActiveReports.SectionReportModel
         {
             Format?.Invoke(this, EventArgs.Empty);
             if (!Visible) { return null; }
+            // 全角は半角二つ分の幅
             StringBuilder sb = new StringBuilder();
+            int intPos = 0;
             foreach (ARControl ctl in Controls.Where(c => c.Visible).OrderBy(c => c.Left))
             {
-                sb.Append(' ', Math.Max(0, (int)ctl.Left - sb.Length)).Append((ctl.Text ?? "").PadLeft((int)ctl.Width));
+                string strText = ctl.Text ?? "";
+                int intWidth = strText.Sum(c => c > '\u00ff' ? 2 : 1);
+                int intPad = Math.Max(0, (int)ctl.Left - intPos) + Math.Max(0, (int)ctl.Width - intWidth);
+                sb.Append(' ', intPad).Append(strText);
+                intPos += intPad + intWidth;
             }
             return sb.ToString().TrimEnd();
         }
@@ -181,7 +187,8 @@ namespace GrapeCity.ActiveReports.Viewer.Win
             set
             {
                 mDocument = value;
-                mtxtPages.Text = string.Join("\r\n\r\n", value.Pages).Replace("\n", "\r\n").Replace("\r\r", "\r");
+                mtxtPages.Text = string.Join("\n\n", value.Pages).Replace("\n", "\r\n");
+                mtxtPages.Select(0, 0);
             }
         }
     }

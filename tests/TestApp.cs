@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
@@ -14,6 +15,7 @@ namespace H2242KG.Tests
     public abstract class TestApp : IDisposable
     {
         protected readonly string mstrDir = Path.Combine(Path.GetTempPath(), "H2242KG-" + Guid.NewGuid().ToString("N"));
+        private readonly List<EventHandler> mlstIdle = new List<EventHandler>();
 
         protected TestApp()
         {
@@ -51,6 +53,7 @@ namespace H2242KG.Tests
                     Press(1);
                 });
                 ModH2242KG_Main.Main();
+                mlstIdle.ForEach(idle => Application.Idle -= idle);
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -58,19 +61,20 @@ namespace H2242KG.Tests
             err?.Throw();
         }
 
-        // Once a form of type T is open, acts on it; a dialog still open afterwards is closed.
-        protected static void When<T>(Action<T> act) where T : Form
+        // Once a form of type T is shown, acts on it; a dialog still open afterwards is closed.
+        protected void When<T>(Action<T> act) where T : Form
         {
             EventHandler idle = null;
             idle = (s, e) =>
             {
-                T frm = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T frm = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (frm == null) { return; }
                 Application.Idle -= idle;
                 act(frm);
                 if (frm.Modal && frm.Visible) { frm.Close(); }
             };
             Application.Idle += idle;
+            mlstIdle.Add(idle);
         }
 
         protected static void Press(int intKey) => Click(Frm, "btnKey" + intKey);
