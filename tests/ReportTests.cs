@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -99,8 +100,8 @@ namespace H2242KG.Tests
             bool blnPreview = false;
             Run(() =>
             {
-                var lstMsgs = new System.Collections.Generic.List<string>();
-                var lblMsg = Frm.Controls.Find("lblMsg", true)[0];
+                List<string> lstMsgs = new List<string>();
+                System.Windows.Forms.Control lblMsg = Frm.Controls.Find("lblMsg", true)[0];
                 lblMsg.TextChanged += (s, e) => lstMsgs.Add(lblMsg.Text);
                 When<mFrmRptPrint>(dlg => blnPreview = true);
                 Period("2026/06/01", "2026/06/30");
