@@ -104,13 +104,13 @@ namespace H2242KG
 
 										case 2:
 											{
-												ModH2242KG_Main.gItemData.strSUB1 = Conversions.ToString(dROW["GSIZENM"]);
+												ModH2242KG_Main.gItemData.strSUB1 = ModH2242KG_Main.gFncSNAME_Nm_Get(6, Conversions.ToInteger(dROW["GSIZE"]));
 												break;
 											}
 
 										case 3:
 											{
-												ModH2242KG_Main.gItemData.strSUB1 = ModH2242KG_Main.gFncSNAME_Nm_Get(6, Conversions.ToInteger(dROW["GSIZE"]));
+												ModH2242KG_Main.gItemData.strSUB1 = Conversions.ToString(dROW["GSIZENM"]);
 												break;
 											}
 

@@ -320,7 +320,7 @@ namespace H2242KG
                 case 17:        // パラメータ設定処理
                     Frmtxtmaker_設定 txt = new Frmtxtmaker_設定();
                     _ = txt.ShowDialog();
-                    txt = null;
+                    txt.Dispose();
                     Frm.CntFP.cntsubFP_Disp(1);
                     break;
 
@@ -340,7 +340,7 @@ namespace H2242KG
                             // 2 direct print, 3 after PDF output.
                             ModH2242KG_Main.gintPrintType = 1;
                             _ = frm.ShowDialog();
-                            frm = null;
+                            frm.Dispose();
                         }
                     }
                     break;
@@ -361,7 +361,7 @@ namespace H2242KG
                             Frm.CntFP.Refresh();
 
                             _ = frm.ShowDialog();
-                            frm = null;
+                            frm.Dispose();
 
                             clsCommDB.mclsCommDB lclscommdb1 = ModH2242KG_Main.gobjCommDB;
                             if (lclscommdb1.FncGET_MSG(25, 25)) {
@@ -394,7 +394,7 @@ namespace H2242KG
                             if (intRet == 0) {
                                 ModH2242KG_Main.gintPrintType = 3;
                                 _ = frm.ShowDialog();
-                                frm = null;
+                                frm.Dispose();
                             }
                         }
                         else {
@@ -445,7 +445,7 @@ namespace H2242KG
                 ModH2242KG_Main.gintChkFlag1 = 0;
                 ModH2242KG_Main.gintChkFlag2 = 0;
                 if (Frm.chk1_1.Checked) { ModH2242KG_Main.gintChkFlag1 = 1; }
-                else if (Frm.chk1_2.Checked) { ModH2242KG_Main.gintChkFlag2 = 1; }
+                if (Frm.chk1_2.Checked) { ModH2242KG_Main.gintChkFlag2 = 1; }
 
                 if (Frm.rbn1_1.Checked) { ModH2242KG_Main.gintRbnFlag1 = 1; }
                 else if (Frm.rbn1_2.Checked) { ModH2242KG_Main.gintRbnFlag1 = 2; }
@@ -560,10 +560,10 @@ namespace H2242KG
                             lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATE2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
                             break;
                         case 2:
-                            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATECNG2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
+                            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATE2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
                             break;
                         case 3:
-                            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATE2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
+                            lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATECNG2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;
                             break;
                         case 4:
                             lFrm.gPara基本[(int)Frm集計明細.mFrm集計明細.Para基本index.RECEPT_A_DATECNG2].intGroup = (int)Frm集計明細.mFrm集計明細.Para基本index.A_DENPDATE_Group1_KYAKU;

@@ -47,7 +47,7 @@ namespace H2242KG.Tests
         }
 
         [Fact]
-        public void AllStores_RowsUnder99999_AndDroppedWhenUncheckedAgain()
+        public void AllStores_RowsUnder99999_WithStoresWhenBothChecked_AndDroppedWhenUncheckedAgain()
         {
             Run(() =>
             {
@@ -58,8 +58,27 @@ namespace H2242KG.Tests
                 Assert.Contains("99999,全店計,101,メーカーＡ,T100,1,春夏,ホワイト,,5,9800,200,3800,3,4,8000,3200,2,1800,1980", strRows);
 
                 Frm.chk1_1.Checked = true;
+                strRows = F8();
+                Assert.Contains(strRows, strRow => strRow.StartsWith("99999,"));
+                Assert.Contains(strRows, strRow => strRow.StartsWith("1,本店,"));
+
                 Frm.chk1_2.Checked = false;
                 Assert.DoesNotContain(F8(), strRow => strRow.StartsWith("99999,"));
+            });
+        }
+
+        [Fact]
+        public void SizeOnly_SizeCodeForType2_SizeNameForType3()
+        {
+            Recept("1,2026/06/03,1,101,T100,1,1,白,2,Mサイズ,1,2000,0,800,2000,2200");
+            Run(() =>
+            {
+                Frm.rbn1_2.Checked = true;
+                // Sub 1 and the customer count: the sales and customer passes key the size alike.
+                ModH2242KG_Main.gintCS_Type = 2;
+                Assert.Equal(new[] { "M", "1" }, F8().Single().Split(',').Where((strCell, k) => k == 7 || k == 13));
+                ModH2242KG_Main.gintCS_Type = 3;
+                Assert.Equal(new[] { "Mサイズ", "1" }, F8().Single().Split(',').Where((strCell, k) => k == 7 || k == 13));
             });
         }
 
