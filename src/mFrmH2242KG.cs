@@ -400,9 +400,7 @@ namespace H2242KG
                         else {
                             // When getting the data fails, the message line is cleared so no
                             // earlier text is left on screen.
-                            clsCommDB.mclsCommDB lclscommdb1 = ModH2242KG_Main.gobjCommDB;
                             Frm.CntFP.mcntFPstrMsg = "";
-                            lclscommdb1 = null;
                             Frm.CntFP.cntsubFP_Disp(5);
                         }
                     }
