@@ -217,18 +217,18 @@ namespace H2242KG
 		private void subdtbDataTable_To_dtbKyaku(int int期間, int intType, DataRow dROW)
 		{
 			object[] KeyValues = new object[1];
-			object[] strKey = new object[6];
+			object[] objKey = new object[6];
 			this.subItemKey_Set(intType, dROW);
 			ModH2242KG_Main.gItemData.decKyaku = Conversions.ToDecimal(dROW["KYAKU_KSUU"]);
 			if (ModH2242KG_Main.gblnItemTenpo)
 			{
-				strKey[0] = ModH2242KG_Main.gItemData.intTenpo;
-				strKey[1] = ModH2242KG_Main.gItemData.intMaker;
-				strKey[2] = ModH2242KG_Main.gItemData.strHinban;
-				strKey[3] = ModH2242KG_Main.gItemData.intKisetu;
-				strKey[4] = ModH2242KG_Main.gItemData.strSUB1;
-				strKey[5] = ModH2242KG_Main.gItemData.strSUB2;
-				DataRow rowFind = ModH2242KG_Main.gdtbkyaku.Rows.Find(strKey);
+				objKey[0] = ModH2242KG_Main.gItemData.intTenpo;
+				objKey[1] = ModH2242KG_Main.gItemData.intMaker;
+				objKey[2] = ModH2242KG_Main.gItemData.strHinban;
+				objKey[3] = ModH2242KG_Main.gItemData.intKisetu;
+				objKey[4] = ModH2242KG_Main.gItemData.strSUB1;
+				objKey[5] = ModH2242KG_Main.gItemData.strSUB2;
+				DataRow rowFind = ModH2242KG_Main.gdtbkyaku.Rows.Find(objKey);
 				if (rowFind == null)
 				{
 					this.subKyaku_Insert(int期間);
@@ -256,13 +256,13 @@ namespace H2242KG
 			if (ModH2242KG_Main.gblnAllTenpo)
 			{
 				ModH2242KG_Main.gItemData.intTenpo = 99999;
-				strKey[0] = ModH2242KG_Main.gItemData.intTenpo;
-				strKey[1] = ModH2242KG_Main.gItemData.intMaker;
-				strKey[2] = ModH2242KG_Main.gItemData.strHinban;
-				strKey[3] = ModH2242KG_Main.gItemData.intKisetu;
-				strKey[4] = ModH2242KG_Main.gItemData.strSUB1;
-				strKey[5] = ModH2242KG_Main.gItemData.strSUB2;
-				DataRow rowFind = ModH2242KG_Main.gdtbkyaku.Rows.Find(strKey);
+				objKey[0] = ModH2242KG_Main.gItemData.intTenpo;
+				objKey[1] = ModH2242KG_Main.gItemData.intMaker;
+				objKey[2] = ModH2242KG_Main.gItemData.strHinban;
+				objKey[3] = ModH2242KG_Main.gItemData.intKisetu;
+				objKey[4] = ModH2242KG_Main.gItemData.strSUB1;
+				objKey[5] = ModH2242KG_Main.gItemData.strSUB2;
+				DataRow rowFind = ModH2242KG_Main.gdtbkyaku.Rows.Find(objKey);
 				if (rowFind == null)
 				{
 					this.subKyaku_Insert(int期間);

@@ -487,10 +487,10 @@ namespace H2242KG
             // previous pass would be counted again under the next period code.
             lFrm.gudtOutTable_1.Clear();
             _ = lFrm.ShowDialog();
-            int lngmax = lFrm.gudtOutTable_1.Rows.Count;
+            int intMax = lFrm.gudtOutTable_1.Rows.Count;
             // Passes for the same day, the day before and the previous year use the period codes
             // 1, 2 and 3.
-            for (i = 0; i <= lngmax - 1; i++) {
+            for (i = 0; i <= intMax - 1; i++) {
                 subdtbDataTable_To_dtbKyaku(int期間, 1, lFrm.gudtOutTable_1.Rows[i]);
             }
 
@@ -502,8 +502,8 @@ namespace H2242KG
 
             lFrm.gudtOutTable_1.Clear();
             _ = lFrm.ShowDialog();
-            lngmax = lFrm.gudtOutTable_1.Rows.Count;
-            for (i = 0; i <= lngmax - 1; i++) {
+            intMax = lFrm.gudtOutTable_1.Rows.Count;
+            for (i = 0; i <= intMax - 1; i++) {
                 subdtbDataTable_To_dtbKyaku(int期間, 2, lFrm.gudtOutTable_1.Rows[i]);
             }
 
@@ -514,8 +514,8 @@ namespace H2242KG
 
             lFrm.gudtOutTable_1.Clear();
             _ = lFrm.ShowDialog();
-            lngmax = lFrm.gudtOutTable_1.Rows.Count;
-            for (i = 0; i <= lngmax - 1; i++) {
+            intMax = lFrm.gudtOutTable_1.Rows.Count;
+            for (i = 0; i <= intMax - 1; i++) {
                 subdtbDataTable_To_dtbKyaku(int期間, 3, lFrm.gudtOutTable_1.Rows[i]);
             }
 
@@ -572,8 +572,8 @@ namespace H2242KG
 
             lFrm.gudtOutTable_1.Clear();
             _ = lFrm.ShowDialog();
-            lngmax = lFrm.gudtOutTable_1.Rows.Count;
-            for (i = 0; i <= lngmax - 1; i++) {
+            intMax = lFrm.gudtOutTable_1.Rows.Count;
+            for (i = 0; i <= intMax - 1; i++) {
                 subdtbDataTable_To_dtbKyaku(int期間, (int)mFrm_PrintRng.客数_1, lFrm.gudtOutTable_1.Rows[i]);
             }
 
@@ -608,8 +608,8 @@ namespace H2242KG
 
                     lFrm.gudtOutTable_1.Clear();
                     _ = lFrm.ShowDialog();
-                    lngmax = lFrm.gudtOutTable_1.Rows.Count;
-                    for (i = 0; i <= lngmax - 1; i++) {
+                    intMax = lFrm.gudtOutTable_1.Rows.Count;
+                    for (i = 0; i <= intMax - 1; i++) {
                         subdtbDataTable_To_dtbKyaku(int期間, (int)mFrm_PrintRng.客数_2, lFrm.gudtOutTable_1.Rows[i]);
                     }
                     break;
@@ -642,8 +642,8 @@ namespace H2242KG
 
                     lFrm.gudtOutTable_1.Clear();
                     _ = lFrm.ShowDialog();
-                    lngmax = lFrm.gudtOutTable_1.Rows.Count;
-                    for (i = 0; i <= lngmax - 1; i++) {
+                    intMax = lFrm.gudtOutTable_1.Rows.Count;
+                    for (i = 0; i <= intMax - 1; i++) {
                         subdtbDataTable_To_dtbKyaku(int期間, (int)mFrm_PrintRng.客数_2, lFrm.gudtOutTable_1.Rows[i]);
                     }
                     break;
@@ -743,9 +743,9 @@ namespace H2242KG
         // gItemData をメイン集計（当年は店別集計も）へ
         private void subMain_Set(int intType)
         {
-            object[] strKey = { ModH2242KG_Main.gItemData.intTenpo, ModH2242KG_Main.gItemData.intMaker, ModH2242KG_Main.gItemData.strHinban,
+            object[] objKey = { ModH2242KG_Main.gItemData.intTenpo, ModH2242KG_Main.gItemData.intMaker, ModH2242KG_Main.gItemData.strHinban,
                                 ModH2242KG_Main.gItemData.intKisetu, ModH2242KG_Main.gItemData.strSUB1, ModH2242KG_Main.gItemData.strSUB2 };
-            DataRow rowFind = ModH2242KG_Main.gdtbMain.Rows.Find(strKey);
+            DataRow rowFind = ModH2242KG_Main.gdtbMain.Rows.Find(objKey);
             if (rowFind == null) {
                 subMain_Insert(intType);
             }
